@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,25 @@ public abstract class SceneTest
 	protected static GameObject Prefab(string name)
 	{
 		return Engine.Prefab(new GameObject(name));
+	}
+
+	/// <summary>Loads "01 Level" as the example builds it and runs the frame that starts it.</summary>
+	protected static void LoadLevel()
+	{
+		Engine.scenes["01 Level"] = LevelScene.Build;
+		Application.LoadLevel("01 Level");
+		Engine.Frame();
+		Engine.Frame();
+	}
+
+	protected static T Find<T>(string name) where T : Component
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	protected static int LevelScore()
+	{
+		return (int)typeof(ProgressController).GetField("currentLevelScore", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Find<ProgressController>("Main Camera"));
 	}
 
 	protected static int Count(string name)
