@@ -52,6 +52,12 @@ public abstract class SceneTest
 		return (int)typeof(ProgressController).GetField("currentLevelScore", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Find<ProgressController>("Main Camera"));
 	}
 
+	/// <summary>The object of that name in the scene, active or not.</summary>
+	protected static GameObject Any(string name)
+	{
+		return Engine.objects.Find(o => o.name == name);
+	}
+
 	protected static int Count(string name)
 	{
 		return Engine.objects.FindAll(o => o.name == name).Count;
