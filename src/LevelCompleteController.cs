@@ -267,12 +267,11 @@ public class LevelCompleteController : MonoBehaviour {
 			return;
 		}
 
-		// Worked cases: "07" gives "08 Level", "08" and "09" both give "10 Level", and "19" gives
-		// "20 Level".
+		// Worked cases: "07" gives "08 Level", "08" gives "09 Level", "09" gives "10 Level", and
+		// "19" gives "20 Level".
 		if(secondDigit < 9) {
 			secondDigit = secondDigit + 1;
-		}
-		if (secondDigit >= 9) {
+		} else if (secondDigit >= 9) {
 			firstDigit = firstDigit + 1;
 			secondDigit = 0;
 		}

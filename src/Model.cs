@@ -79,5 +79,7 @@ public class Model : MonoBehaviour {
 	}
 
 	public void RecPrefab() {
+		modelPrefab.lemurIsOpened = lemurIsOpened;
+		modelPrefab.testOn = testOn;
 	}
 }
