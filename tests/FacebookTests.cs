@@ -34,7 +34,6 @@ public class FacebookTests : SceneTest
 		Assert.Empty(FB.feeds);
 		share.SendMessage("OnClick");
 		Engine.Frame();
-		Engine.Frame();
 		Assert.Equal(screen.instanceFacebookController.FeedLinkDescription, Assert.Single(FB.feeds));
 		Assert.Contains("900 Points", FB.feeds[0]);
 	}
