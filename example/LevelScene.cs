@@ -1,6 +1,7 @@
 // The "01 Level" scene as its scene file would hold it, made of the game's own classes, with the
 // inspector values set: what the engine builds when the level loads.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class LevelScene
@@ -10,6 +11,12 @@ public static class LevelScene
 	{
 		Input.mousePosition = Camera.main.WorldToScreenPoint(target.transform.position);
 		Input.SetButton("Fire1", down);
+	}
+
+	/// <summary>The level score that ProgressController keeps to itself until it records it.</summary>
+	public static int LevelScore()
+	{
+		return (int)typeof(ProgressController).GetField("currentLevelScore", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameObject.Find("Main Camera").GetComponent<ProgressController>());
 	}
 
 	public static GameObject Make(string name, float x, float y, string tag = "Untagged")

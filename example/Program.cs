@@ -15,8 +15,7 @@ GameObject camera = GameObject.Find("Main Camera"), candy = GameObject.Find("Can
 Explode("Bomb1");
 RunUntil(() => candy == null);
 Model model = GameObject.Find("Model").GetComponent<Model>();
-object levelScore = typeof(ProgressController).GetField("currentLevelScore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(camera.GetComponent<ProgressController>());
-Console.WriteLine("Candy taken: level score " + levelScore + ", Model candies " + model.candiesQuantity + " for " + model.scoreForCandies);
+Console.WriteLine("Candy taken: level score " + LevelScene.LevelScore() + ", Model candies " + model.candiesQuantity + " for " + model.scoreForCandies);
 Explode("Bomb2");
 RunUntil(() => GameObject.Find("No Bombs") != null);
 Console.WriteLine("No bombs left: \"" + GameObject.Find("No Bombs").GetComponent<UILabel>().text + "\" shown at " + Time.time.ToString("0.0") + " s");

@@ -68,7 +68,6 @@ public static class FB
 	public static void API(string query, Facebook.HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData)
 	{
 		if (IsLoggedIn && method == Facebook.HttpMethod.POST && query == "/" + UserId + "/scores") scores[player] = int.Parse(formData["score"]);
-		if (callback != null) callback("");
 	}
 
 	static void Graph(WWW www)

@@ -74,7 +74,7 @@ public class BombTests : SceneTest
 		Engine.Frame();
 		Model model = Find<Model>("Model");
 		Assert.True(candy == null);
-		Assert.Equal(100, LevelScore());
+		Assert.Equal(100, LevelScene.LevelScore());
 		Assert.Equal(1, model.candiesQuantity);
 		Assert.Equal(100, model.scoreForCandies);
 		Assert.Single(Find<AudioSource>("AudioPLayer").played);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -45,11 +44,6 @@ public abstract class SceneTest
 	protected static T Find<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();
-	}
-
-	protected static int LevelScore()
-	{
-		return (int)typeof(ProgressController).GetField("currentLevelScore", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Find<ProgressController>("Main Camera"));
 	}
 
 	/// <summary>The object of that name in the scene, active or not.</summary>

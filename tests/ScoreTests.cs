@@ -10,7 +10,7 @@ public class ScoreTests : SceneTest
 		ProgressController progress = Find<ProgressController>("Main Camera");
 		progress.SetCurrentScoreLocal(100, 1);
 		progress.SetCurrentScoreLocal(50, 1, 2);
-		Assert.Equal(300, LevelScore());
+		Assert.Equal(300, LevelScene.LevelScore());
 		Assert.True(Any("Star2").activeSelf && !Any("Star3").activeSelf);
 
 		progress.toRec = true;
