@@ -82,7 +82,8 @@ public class DataControllerFB : MonoBehaviour
 		dataString = wwwData.text;
 		var dictionary = MiniJSON.JsonDecode(dataString) as IDictionary;
 		// Expects {"data":[{"user":{"name","id"},"score"}]}, where the list order is the ranking.
-		var items = dictionary["data"] as IList;
+		var items = dictionary == null ? null : dictionary["data"] as IList;
+		if (items == null) return;
 		int count=0;
 		foreach (IDictionary item in items)
 		{	

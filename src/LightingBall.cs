@@ -55,8 +55,8 @@ public class LightingBall : MonoBehaviour {
 	} // end of void Update()
 	
 	/// <summary>
-	/// Each call schedules its own ToCreateCaller, so calls made from collisions add to the pending
-	/// ones.
+	/// Only a call that picks a random direction schedules the next ToCreateCaller, so collisions
+	/// add no pending ones.
 	/// </summary>
 	void CreationOfTranslation(int hitFactorX = 1, int hitFactorY = 1) {
 		if (contact == false) {
@@ -67,12 +67,12 @@ public class LightingBall : MonoBehaviour {
 			bool randomDirectionY = Random.value > 0.5f;
 			if (randomDirectionY == true) hitFactorY = hitFactorY * 1;
 			if (randomDirectionY == false) hitFactorY = hitFactorY * -1;
+			Invoke("ToCreateCaller", frequency);
 		}
 
 		// Both components are always ±1, so the motion is diagonal.
 		translation = new Vector3(1 * hitFactorX, 1 * hitFactorY, 0);
 		contact = false;
-		Invoke("ToCreateCaller", frequency);
 	} // end of void CreationOfTranslation()
 
 	void ToCreateCaller() {
@@ -127,11 +127,11 @@ public class LightingBall : MonoBehaviour {
 			
 			candy.rigidbody2D.AddForce(new Vector2(distanceX * percentageX / lengthY, distanceY * percentageY / lengthX));
 		} else {
-			// Any other collider reverses both stored signs, and CreationOfTranslation keeps them
-			// instead of picking random ones.
+			// Any other collider reverses both signs of the current motion, and CreationOfTranslation
+			// keeps them instead of picking random ones.
 			contact = true;
-			directionX = directionX * -1;
-			directionY = directionY * -1;
+			directionX = (int)translation.x * -1;
+			directionY = (int)translation.y * -1;
 			CreationOfTranslation(directionX, directionY);
 		}
 	} // end of void OnCollisionEnter2D(Collision2D other)

@@ -59,9 +59,12 @@ public class HazardTests : SceneTest
 		ball.poof = LevelScene.Effect("Poof");
 		ball.sparks = LevelScene.Effect("Candy Sparks");
 		ball.audioPlayer = Find<AnimationEvents>("AudioPLayer");
-		Hazard("Wall", 0.5f, -3.5f);
 		Engine.Frame();
-		Assert.Equal(new Vector3(-1, -1, 0), ball.translation);
+		ball.translation = new Vector3(-1, -1, 0);
+		Hazard("Wall", -0.5f, -3.5f);
+		Engine.Frame();
+		Assert.Equal(new Vector3(1, 1, 0), ball.translation);
+		Assert.Single(Engine.invokes, i => i.method == "ToCreateCaller");
 		Engine.Run(2);
 		Assert.InRange(ball.transform.localScale.x, ball.minSize - 0.02f, ball.maxSize + 0.02f);
 		Assert.Equal(1, Count("Wave(Clone)"));
