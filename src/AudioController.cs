@@ -28,17 +28,17 @@ public class AudioController : MonoBehaviour
 		if (PlayerPrefs.GetInt ("Music")==1) 
 		{
 			musicSorces=GameObject.FindGameObjectsWithTag("MusicSources");
-			foreach (GameObject person in musicSorces)
+			foreach (GameObject musicSource in musicSorces)
 			{
-				person.audio.enabled = false;
+				musicSource.audio.enabled = false;
 			}
 		}
 		else if (PlayerPrefs.GetInt ("Music")==0) 
 		{
 			musicSorces=GameObject.FindGameObjectsWithTag("MusicSources");
-			foreach (GameObject person in musicSorces)
+			foreach (GameObject musicSource in musicSorces)
 			{
-				person.audio.enabled = true;
+				musicSource.audio.enabled = true;
 			}
 			if (music != null)
 			{
@@ -50,17 +50,17 @@ public class AudioController : MonoBehaviour
 		if (PlayerPrefs.GetInt ("Sound")==1) 
 		{
 			soundSources=GameObject.FindGameObjectsWithTag("SoundSources");
-			foreach (GameObject person in soundSources)
+			foreach (GameObject soundSource in soundSources)
 			{
-				person.audio.enabled = false;
+				soundSource.audio.enabled = false;
 			}
 		}
 		else if (PlayerPrefs.GetInt ("Sound")==0) 
 		{
 			soundSources=GameObject.FindGameObjectsWithTag("SoundSources");
-			foreach (GameObject person in soundSources)
+			foreach (GameObject soundSource in soundSources)
 			{
-				person.audio.enabled = true;
+				soundSource.audio.enabled = true;
 			}
 		}
 	}

@@ -137,12 +137,12 @@ public class Explosion : MonoBehaviour
 	{
 		// Candies are looked up again on each blast, so ones already collected are left out.
 		candies=GameObject.FindGameObjectsWithTag ("Candies");
-		foreach (GameObject person in candies)
+		foreach (GameObject candy in candies)
 		{
 			float forceX=power;
 			float forceY=power;
-			float candiesPositionX=person.transform.position.x;
-			float candiesPositionY=person.transform.position.y;
+			float candiesPositionX=candy.transform.position.x;
+			float candiesPositionY=candy.transform.position.y;
 			if (candiesPositionX<transform.position.x) 
 			{
 				forceX=-power;
@@ -155,7 +155,7 @@ public class Explosion : MonoBehaviour
 			float Y=System.Math.Abs(transform.position.y-candiesPositionY);
 			float multiplierX=100/X;
 			float multiplierY=100/Y;
-			person.rigidbody2D.AddForce(new Vector2(forceX*multiplierX/Y, forceY*multiplierY/X));
+			candy.rigidbody2D.AddForce(new Vector2(forceX*multiplierX/Y, forceY*multiplierY/X));
 		}
 	}
 }

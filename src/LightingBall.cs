@@ -99,33 +99,32 @@ public class LightingBall : MonoBehaviour {
 			Destroy(sparksInstance, 1f);
 			
 			float force = 5f;
-			float distanceX = force;
-			float distanceY = force;
-			// The local names are swapped: candyPosY holds x and candyPosX holds y. On each axis
-			// the push points away from the ball.
-			float candyPosY = candy.transform.position.x;		// I konw it Y but in relations to X of box collider! :)
+			float forceX = force;
+			float forceY = force;
+			// On each axis the push points away from the ball.
+			float candyPosX = candy.transform.position.x;
 
-			float candyPosX = candy.transform.position.y;		// X - the same
+			float candyPosY = candy.transform.position.y;
 
 
-			if (candyPosY < transform.position.x) {
-				distanceX = - force;
+			if (candyPosX < transform.position.x) {
+				forceX = - force;
 			}
 
-			if (candyPosX < transform.position.y) {
-				distanceY = - force;
+			if (candyPosY < transform.position.y) {
+				forceY = - force;
 			}
 
 			
-			float lengthX = System.Math.Abs(transform.position.x - candyPosY);
-			float lengthY = System.Math.Abs(transform.position.y - candyPosX);
+			float lengthX = System.Math.Abs(transform.position.x - candyPosX);
+			float lengthY = System.Math.Abs(transform.position.y - candyPosY);
 			
 			// Both force components come to 5*100/(lengthX*lengthY). For example, lengths 2 and 1
 			// give 250 each, so a nearer candy gets a harder push.
-			float percentageX = 100f / lengthX;
-			float percentageY = 100f / lengthY;
+			float multiplierX = 100f / lengthX;
+			float multiplierY = 100f / lengthY;
 			
-			candy.rigidbody2D.AddForce(new Vector2(distanceX * percentageX / lengthY, distanceY * percentageY / lengthX));
+			candy.rigidbody2D.AddForce(new Vector2(forceX * multiplierX / lengthY, forceY * multiplierY / lengthX));
 		} else {
 			// Any other collider reverses both signs of the current motion, and CreationOfTranslation
 			// keeps them instead of picking random ones.
