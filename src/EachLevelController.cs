@@ -27,10 +27,8 @@ public class EachLevelController : MonoBehaviour
 	void Start ()
 	{
 		// thisLevelName must start with two digits, as in "NN Level".
-		int firstChar = (int)(char.GetNumericValue(thisLevelName[0]));
-		int secondChar;
-
-		secondChar=(int)(char.GetNumericValue(thisLevelName[1]));
+		int firstChar = (int)char.GetNumericValue(thisLevelName[0]);
+		int secondChar = (int)char.GetNumericValue(thisLevelName[1]);
 
 		thisStars = PlayerPrefs.GetInt (thisLevelName+" Stars");
 

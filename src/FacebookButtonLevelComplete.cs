@@ -30,7 +30,7 @@ public class FacebookButtonLevelComplete : MonoBehaviour
 			}
 			catch(System.Exception e) 
 			{
-				print (e.Message.ToString());
+				print (e.Message);
 			}
 			
 		}

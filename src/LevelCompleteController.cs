@@ -108,13 +108,9 @@ public class LevelCompleteController : MonoBehaviour {
 		// shown as "2:05".
 		int min = model.levelTime / 60;
 		int sec = model.levelTime - (min * 60);
-		string secString = "";
-
+		string secString = sec.ToString("00");
 		
-		secString = sec.ToString("00");
-		
-		string result = min + ":" + secString;
-		return result;
+		return min + ":" + secString;
 	}
 
 

@@ -88,7 +88,7 @@ public class FacebookTests : SceneTest
 		Assert.Equal(new[] { "1", "Bob", "500" }, new[] { blocks[0].placeLabel.text, blocks[0].nameLabel.text, blocks[0].scoreLabel.text });
 		Assert.Equal(new[] { "2", "Ann", "300" }, new[] { blocks[1].placeLabel.text, blocks[1].nameLabel.text, blocks[1].scoreLabel.text });
 		Assert.True(blocks[0].transform.localPosition.y > blocks[1].transform.localPosition.y);
-		Assert.NotNull((object)blocks[1].photo.mainTexture);
+		Assert.NotNull(blocks[1].photo.mainTexture);
 		Assert.True(GameObject.Find("Invite") == null && GameObject.Find("Invite Text") == null);
 	}
 

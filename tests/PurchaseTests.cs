@@ -43,7 +43,7 @@ public class PurchaseTests : SceneTest
 		Engine.Frame();
 		Application.LoadLevel("01 Level");
 		Engine.Frame();
-		Assert.NotNull((object)GameObject.Find("AdMobPlugin"));
+		Assert.NotNull(GameObject.Find("AdMobPlugin"));
 		AndroidPurchases.Purchase("no_advertising");
 		Application.LoadLevel("01 Level");
 		Engine.Run(61);
